@@ -3,7 +3,6 @@ using Foundation;
 using UIKit;
 using PelsaVo.DispatchApi;
 using System.IO;
-using Xamarin.Media;
 using System.Threading.Tasks;
 using System.CodeDom;
 using System.CodeDom.Compiler;
@@ -324,7 +323,7 @@ namespace PelsaVo
         }
         private void CloseKeyBoard()
         {
-            
+            View.EndEditing(true);
         }
 
         [Outlet]

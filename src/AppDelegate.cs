@@ -24,6 +24,28 @@ namespace PelsaVo
 			get;
 			set;
 		}
+
+		/// <summary>
+		/// The signed-in user; null when nobody is.
+		/// </summary>
+		public static BaseUser Login { get; set; }
+		public static DutyInfo DutyInfo { get; set; } = new DutyInfo();
+		public static CascadeItems ListRepairItmes { get; set; }
+		public static CascadeItems ListRepairTrouble { get; set; }
+		public static CascadeItems ListRepairAssiance { get; set; }
+		public static string LINE_DATA { get; set; }
+		public static string VOICE_OPER { get; set; }
+		public static string GROUP_DATA { get; set; }
+
+		// This method is invoked when the application has loaded and is ready to run: it shows the
+		// sign-in screen.
+		public override bool FinishedLaunching (UIApplication application, NSDictionary launchOptions)
+		{
+			Window = new UIWindow (UIScreen.MainScreen.Bounds);
+			Window.RootViewController = UIStoryboard.FromName ("Main", null).InstantiateViewController ("PelsaVoViewController");
+			Window.MakeKeyAndVisible ();
+			return true;
+		}
 		
 		
 		// This method is invoked when the application is about to move from active to inactive state. 

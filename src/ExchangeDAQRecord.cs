@@ -3,7 +3,6 @@ using Foundation;
 using UIKit;
 using PelsaVo.DispatchApi;
 using CoreGraphics;
-using Xamarin.Media;
 
 namespace PelsaVo
 {

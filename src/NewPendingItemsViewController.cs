@@ -4,6 +4,7 @@ using PelsaVo.DispatchApi;
 using Foundation;
 using UIKit;
 using System.IO;
+using System.Linq;
 
 
 namespace PelsaVo
@@ -41,9 +42,9 @@ namespace PelsaVo
         {
             base.ViewDidLoad();
             CellID = new NSString("PendingItem");
-            GetLabelText(MyItems);
             var dbAdapter = new DbAdapter();
             MyItems = dbAdapter.Query_newRepair(Login.Code);
+            GetLabelText(MyItems);
             TableView.Source = new NewRepairDataSource(this, MyItems);
             TableView.ReloadData();
         }
@@ -67,8 +68,15 @@ namespace PelsaVo
             PresentViewController(alert, true, null);
         }
 
+        /// <summary>
+        /// Counts the orders' activities by install status.
+        /// </summary>
         void GetLabelText(AssignItem[] result)
         {
+            var activities = result.SelectMany(item => item.Repair).SelectMany(repair => repair.Activity).ToArray();
+            AppDelegate.DutyInfo.BaseNum = activities.Count(activity => activity.InstallStatus == InstallStatus.DEEM);
+            AppDelegate.DutyInfo.BendNum = activities.Count(activity => activity.InstallStatus == InstallStatus.REC);
+            lbSum.Text = "合计：" + (AppDelegate.DutyInfo.BaseNum + AppDelegate.DutyInfo.BendNum) + "单";
         }
 
         public void SetInstallStatus(InstallStatus installStatus)

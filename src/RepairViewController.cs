@@ -7,19 +7,25 @@ using System.Threading;
 using PelsaVo.DispatchApi;
 using System.Threading.Tasks;
 using ZXing.Mobile;
-using Xamarin.Media;
 
 namespace PelsaVo
 {
     [Register("RepairViewController")]
     partial class RepairViewController : UIViewController
     {
+        AssignItem _item;
+        DataDetail _detail;
+        Action<string> _photoTaken;
+
         public void SetItem(AssignItem item)
         {
+            _item = item;
         }
 
         public void SetItem(AssignItem item, DataDetail detail)
         {
+            _item = item;
+            RestoreDataDetail(detail);
         }
 
         public override void ViewDidLoad()
@@ -75,6 +81,25 @@ namespace PelsaVo
 
         private void assignPostEvent()
         {
+            btPost.TouchUpInside += (sender, e) =>
+            {
+                GetDataDetail();
+                var files = FileOperation.ReadFileItems(FileOperation.fileImageNum1, FileOperation.fileImageNum2);
+                DispatchServer.Current.DAQItemAsync(_item == null ? null : _item.ExternalCode, _detail, files, (success, message) =>
+                {
+                    FileOperation.fileDataDetail = _detail;
+                    var alert = UIAlertController.Create(message, null, UIAlertControllerStyle.Alert);
+                    if (success)
+                    {
+                        alert.AddAction(UIAlertAction.Create("OK", UIAlertActionStyle.Default, action => OnBackToItem(action, EventArgs.Empty)));
+                    }
+                    else
+                    {
+                        alert.AddAction(UIAlertAction.Create("OK", UIAlertActionStyle.Default, null));
+                    }
+                    PresentViewController(alert, true, null);
+                });
+            };
         }
 
         void BackToItem()
@@ -90,11 +115,33 @@ namespace PelsaVo
 
         void RestoreDataDetail(DataDetail bak)
         {
+            textInnerBarcode.Text = bak.InnerUnitBarcode;
+            textOutterBarcode.Text = bak.OutterUnitBarcode;
+            textItemCode.Text = bak.ProdCode;
+            textItem.Text = bak.RepairItem;
+            textTrouble.Text = bak.Trouble;
+            textOldCode.Text = bak.OldCode;
+            textNewCode.Text = bak.NewCode;
+            textOldCompressorCode.Text = bak.OldCompressorCode;
+            textNewCompressorCode.Text = bak.NewCompressorCode;
+            textRemark.Text = bak.Remark;
         }
 
         void GetDataDetail()
         {
-
+            _detail = new DataDetail
+            {
+                InnerUnitBarcode = textInnerBarcode.Text,
+                OutterUnitBarcode = textOutterBarcode.Text,
+                ProdCode = textItemCode.Text,
+                RepairItem = textItem.Text,
+                Trouble = textTrouble.Text,
+                OldCode = textOldCode.Text,
+                NewCode = textNewCode.Text,
+                OldCompressorCode = textOldCompressorCode.Text,
+                NewCompressorCode = textNewCompressorCode.Text,
+                Remark = textRemark.Text
+            };
         }
 
         void SetViewDelegate()
@@ -293,6 +340,7 @@ namespace PelsaVo
                     String fileName = "rp" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + ".jpg";
                     var fp = Path.Combine(fd, fileName);
                     ViewControllerUtil.SaveImage(img, fp);
+                    _photoTaken(fp);
                     picker.DismissModalViewController(true);
                 };
                 this.PresentModalViewController(picker, true);
@@ -301,6 +349,7 @@ namespace PelsaVo
 
         void TakePhoto(UIButton button,int imgIndex)
         {
+            _photoTaken = path => SetFilePath(button, path, imgIndex);
             DoTakePhotoTask();
         }
 

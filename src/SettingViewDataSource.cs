@@ -1,6 +1,5 @@
 using System;
 using UIKit;
-using Xamarin.Mobile;
 using Foundation;
 using PelsaVo.DispatchApi;
 

@@ -28,7 +28,7 @@ namespace PelsaVo
                 new MainItem{Icon="电话按钮s.png",Title="我要报修",Link="RepairViewController",SegueType=SegueType.MODEL},
             };
             }
-            
+            Reload();
         }
         public override void ViewWillAppear(bool animated)
         {

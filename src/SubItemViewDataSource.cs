@@ -1,5 +1,4 @@
 using PelsaVo.DispatchApi;
-using Ik.Cascade;
 using UIKit;
 using Foundation;
 

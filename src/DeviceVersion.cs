@@ -1,0 +1,7 @@
+namespace PelsaVo
+{
+	public enum DeviceVersion
+	{
+		iPhone5
+	}
+}

@@ -1,0 +1,10 @@
+using Foundation;
+using UIKit;
+
+namespace PelsaVo
+{
+	[Register("UserInfoViewController")]
+	class UserInfoViewController : UIViewController
+	{
+	}
+}
