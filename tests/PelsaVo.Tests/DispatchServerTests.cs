@@ -77,6 +77,12 @@ namespace PelsaVo.Tests
 			item = completed.Single(i => i.ExternalCode == "EXT003");
 			Assert.Equal("吴先生", item.Repair[0].Customer.Name);
 
+			string added = null;
+			Server.AddTestItemSync((success, m) => added = m);
+			string[] pending = null;
+			Server.GetPendingItemsAsync((success, m, result) => pending = result);
+			Assert.Contains(added, pending);
+
 			string[] numbers = null;
 			Server.GetSplitItemsNumbersAsync((success, m, result) => numbers = result);
 			Assert.Equal(3, numbers.Length);
