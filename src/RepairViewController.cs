@@ -238,9 +238,7 @@ namespace PelsaVo
         #region 表单附加方法
         void setViewBorder(UIView view)
         {
-            view.Layer.BorderColor = UIColor.Gray.CGColor;
-            view.Layer.BorderWidth = 2.0f;
-            view.Layer.CornerRadius = 5.0f;
+            CommonFiles.AddBorder(view);
         }
 
 
