@@ -65,19 +65,11 @@ namespace PelsaVo
             };
             btImg1.TouchUpInside += (sender, e) =>
             {
-                TakePhoto(btImg1);
+                ChoosePhoto(btImg1);
             };
             btImg2.TouchUpInside += (sender, e) =>
             {
-                TakePhoto(btImg2);
-            };
-            btImg1.TouchUpInside += (sender, e) =>
-            {
-                PickerPhoto(btImg1);
-            };
-            btImg2.TouchUpInside += (sender, e) =>
-            {
-                PickerPhoto(btImg2);
+                ChoosePhoto(btImg2);
             };
             this.NavigationItem.HidesBackButton = true;
         }
@@ -209,33 +201,44 @@ namespace PelsaVo
                     {
                         Directory.CreateDirectory(fd);
                     }
-                    String fileName = "rp" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + ".jpg";
+                    String fileName = "rp" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".jpg";
                     var fp = fd + fileName;
                     ViewControllerUtil.SaveImage(img, fp);
 
                     picker.DismissModalViewController(true);
                     SetFileItem(fp);
                 };
+                picker.Canceled += (sender, e) =>
+                {
+                    picker.DismissModalViewController(true);
+                };
 
                 this.PresentModalViewController(picker, true);
             });
         }
 
+        private void ChoosePhoto(UIButton bt)
+        {
+            var alert = UIAlertController.Create("选择图片", null, UIAlertControllerStyle.Alert);
+            alert.AddAction(UIAlertAction.Create("拍照", UIAlertActionStyle.Default, action => TakePhoto(bt)));
+            alert.AddAction(UIAlertAction.Create("从相册选择", UIAlertActionStyle.Default, action => PickerPhoto(bt)));
+            alert.AddAction(UIAlertAction.Create("取消", UIAlertActionStyle.Cancel, null));
+            PresentViewController(alert, true, null);
+        }
+
         private void TakePhoto(UIButton bt)
         {
-            if (Preferences.advPath1 != "" && Preferences.advPath2 == "")
+            if (Preferences.advPath2 == "")
             {
-                var foldPath = enumImgPath.AdviceToday.GetDesc();
-                var filePath = foldPath + "adv1.jpg";
-                if (File.Exists(filePath))
+                var filePath = Preferences.advPath1;
+                if (filePath == "" || File.Exists(filePath))
                 {
                     DoGetPhotoTask();
                 }
             }
             else if (Preferences.advPath2 != "" && Preferences.advPath1 == "")
             {
-                var foldPath = enumImgPath.AdviceToday.GetDesc();
-                var filePath = foldPath + "adv2.jpg";
+                var filePath = Preferences.advPath2;
                 if (File.Exists(filePath))
                 {
                     DoGetPhotoTask();
@@ -258,59 +261,61 @@ namespace PelsaVo
 
         private void PickerPhoto(UIButton bt)
         {
-            if (Preferences.advPath1 != "" && Preferences.advPath2 == "")
+            if (Preferences.advPath2 == "")
             {
                 var foldPath = enumImgPath.AdviceToday.GetDesc();
-                var filePath = foldPath + "adv1.jpg";
-                if (File.Exists(filePath))
+                var filePath = Preferences.advPath1;
+                if (filePath == "" || File.Exists(filePath))
                 {
-                    using (var imgPicker = new UIImagePickerController
+                    var imgPicker = new UIImagePickerController
                     {
                         SourceType = UIImagePickerControllerSourceType.SavedPhotosAlbum,
                         AllowsEditing = true
-                    })
+                    };
+                    imgPicker.FinishedPickingMedia += (sender, e) =>
                     {
-                        imgPicker.FinishedPickingMedia += (sender, e) =>
-                        {
-                            SetFileItem(filePath);
-                            this.DismissModalViewController(true);
-                        };
+                        var fp = foldPath + "rp" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".jpg";
+                        Directory.CreateDirectory(foldPath);
+                        ViewControllerUtil.SaveImage(e.Info[UIImagePickerController.OriginalImage] as UIImage, fp);
+                        SetFileItem(fp);
+                        this.DismissModalViewController(true);
+                    };
 
-                        imgPicker.Canceled += (sender, e) =>
-                        {
-                            this.DismissModalViewController(true);
-                        };
+                    imgPicker.Canceled += (sender, e) =>
+                    {
+                        this.DismissModalViewController(true);
+                    };
 
-                        this.PresentModalViewController(imgPicker, true);
-                    }
+                    this.PresentModalViewController(imgPicker, true);
                 }
 
             }
             else if (Preferences.advPath2 != "" && Preferences.advPath1 == "")
             {
                 var foldPath = enumImgPath.AdviceToday.GetDesc();
-                var filePath = foldPath + "adv2.jpg";
+                var filePath = Preferences.advPath2;
                 if (File.Exists(filePath))
                 {
-                    using (var imgPicker = new UIImagePickerController
+                    var imgPicker = new UIImagePickerController
                     {
                         SourceType = UIImagePickerControllerSourceType.SavedPhotosAlbum,
                         AllowsEditing = true
-                    })
+                    };
+                    imgPicker.FinishedPickingMedia += (sender, e) =>
                     {
-                        imgPicker.FinishedPickingMedia += (sender, e) =>
-                        {
-                            SetFileItem(filePath);
-                            this.DismissModalViewController(true);
-                        };
+                        var fp = foldPath + "rp" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".jpg";
+                        Directory.CreateDirectory(foldPath);
+                        ViewControllerUtil.SaveImage(e.Info[UIImagePickerController.OriginalImage] as UIImage, fp);
+                        SetFileItem(fp);
+                        this.DismissModalViewController(true);
+                    };
 
-                        imgPicker.Canceled += (sender, e) =>
-                        {
-                            this.DismissModalViewController(true);
-                        };
+                    imgPicker.Canceled += (sender, e) =>
+                    {
+                        this.DismissModalViewController(true);
+                    };
 
-                        this.PresentModalViewController(imgPicker, true);
-                    }
+                    this.PresentModalViewController(imgPicker, true);
                 }
             }
         }

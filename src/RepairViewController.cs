@@ -254,7 +254,7 @@ namespace PelsaVo
                     {
                         string strbarcode = t.Result.ToString();
                         var db = new DbAdapter();
-                        var query = db.Check_batch(strbarcode.Substring(8), AppDelegate.LINE_DATA, AppDelegate.VOICE_OPER, AppDelegate.GROUP_DATA, Login.Code);
+                        var query = db.Check_batch(strbarcode.Length < 8 ? "" : strbarcode.Substring(8), AppDelegate.LINE_DATA, AppDelegate.VOICE_OPER, AppDelegate.GROUP_DATA, Login.Code);
                         if (query.Count > 0)
                         {
                             text.Text = strbarcode;
@@ -335,10 +335,13 @@ namespace PelsaVo
                         Directory.CreateDirectory(fd);
                     }
 
-                    String fileName = "rp" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + ".jpg";
+                    String fileName = "rp" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".jpg";
                     var fp = Path.Combine(fd, fileName);
                     ViewControllerUtil.SaveImage(img, fp);
                     _photoTaken(fp);
+                    picker.DismissModalViewController(true);
+                };
+                picker.Canceled += (sender, e) => {
                     picker.DismissModalViewController(true);
                 };
                 this.PresentModalViewController(picker, true);

@@ -85,7 +85,7 @@ namespace UIKit
 	public enum UIControlState { Normal }
 	public enum UIControlEvent { TouchDown, TouchUpInside, ValueChanged }
 	public enum UIAlertControllerStyle { Alert }
-	public enum UIAlertActionStyle { Default }
+	public enum UIAlertActionStyle { Default, Cancel }
 	public enum UIImagePickerControllerSourceType { PhotoLibrary, Camera, SavedPhotosAlbum }
 	public enum UITableViewCellStyle { Default, Subtitle }
 	public enum UIViewAnimationOptions { CurveEaseInOut }
@@ -457,6 +457,11 @@ namespace UIKit
 			info.Values[OriginalImage] = image;
 			if (FinishedPickingMedia != null) FinishedPickingMedia(this, new UIImagePickerMediaPickedEventArgs(info));
 		}
+
+		internal void Cancel()
+		{
+			if (Canceled != null) Canceled(this, EventArgs.Empty);
+		}
 	}
 
 	interface IAlert
@@ -650,6 +655,10 @@ namespace UIKit
 				case "photo":
 					if (!WaitFor(() => Top() is UIImagePickerController)) { Print("no picker"); break; }
 					((UIImagePickerController)Top()).Pick(UIImage.FromFile(Path.GetFullPath(rest)));
+					break;
+				case "cancel":
+					if (!WaitFor(() => Top() is UIImagePickerController)) { Print("no picker"); break; }
+					((UIImagePickerController)Top()).Cancel();
 					break;
 				case "scan":
 					if (!WaitFor(() => _scanner != null)) { Print("no scanner"); break; }

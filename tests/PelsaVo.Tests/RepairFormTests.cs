@@ -22,7 +22,7 @@ namespace PelsaVo.Tests
 			File.WriteAllBytes(picture, new byte[] { 0xFF, 0xD8, 1, 2, 0xFF, 0xD9 });
 			var output = Phone.Run(Phone.SignIn("u001", "123456").Concat(new[] {
 				"open NewPendingItemsViewController", "row TableView 0", "tap btScan1", "scan 12345678B2026A", "tap btScan2", "scan 87654321B2026A",
-				"tap imgOutter", "photo " + picture, "tap imgInner", "photo " + picture, "tap btPost", "button 0", "row TableView 0", "show" }).ToArray());
+				"tap imgRepair1", "cancel", "tap imgOutter", "photo " + picture, "tap imgInner", "photo " + picture, "tap btPost", "button 0", "row TableView 0", "show" }).ToArray());
 
 			Assert.Contains("alert: 提交成功 |  | OK\nscreen: NewPendingItemsViewController\n", output);
 			var posted = DispatchService.Data.Items.First(i => i.ExternalCode == "EXT001").Details.Last();
