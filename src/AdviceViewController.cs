@@ -196,17 +196,9 @@ namespace PelsaVo
                 picker.FinishedPickingMedia += (sender, e) =>
                 {
                     var img = e.Info[UIImagePickerController.OriginalImage] as UIImage;
-                    var fd = enumImgPath.AdviceToday.GetDesc();
-                    if (!Directory.Exists(fd))
-                    {
-                        Directory.CreateDirectory(fd);
-                    }
-                    String fileName = "rp" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".jpg";
-                    var fp = fd + fileName;
-                    ViewControllerUtil.SaveImage(img, fp);
+                    SaveImageItem(img);
 
                     picker.DismissModalViewController(true);
-                    SetFileItem(fp);
                 };
                 picker.Canceled += (sender, e) =>
                 {
@@ -259,11 +251,26 @@ namespace PelsaVo
 
         }
 
+        /// <summary>
+        /// Saves the picture in today's advice folder and keeps its path.
+        /// </summary>
+        private void SaveImageItem(UIImage img)
+        {
+            var fd = enumImgPath.AdviceToday.GetDesc();
+            if (!Directory.Exists(fd))
+            {
+                Directory.CreateDirectory(fd);
+            }
+            String fileName = "rp" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".jpg";
+            var fp = fd + fileName;
+            ViewControllerUtil.SaveImage(img, fp);
+            SetFileItem(fp);
+        }
+
         private void PickerPhoto(UIButton bt)
         {
             if (Preferences.advPath2 == "")
             {
-                var foldPath = enumImgPath.AdviceToday.GetDesc();
                 var filePath = Preferences.advPath1;
                 if (filePath == "" || File.Exists(filePath))
                 {
@@ -274,10 +281,7 @@ namespace PelsaVo
                     };
                     imgPicker.FinishedPickingMedia += (sender, e) =>
                     {
-                        var fp = foldPath + "rp" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".jpg";
-                        Directory.CreateDirectory(foldPath);
-                        ViewControllerUtil.SaveImage(e.Info[UIImagePickerController.OriginalImage] as UIImage, fp);
-                        SetFileItem(fp);
+                        SaveImageItem(e.Info[UIImagePickerController.OriginalImage] as UIImage);
                         this.DismissModalViewController(true);
                     };
 
@@ -292,7 +296,6 @@ namespace PelsaVo
             }
             else if (Preferences.advPath2 != "" && Preferences.advPath1 == "")
             {
-                var foldPath = enumImgPath.AdviceToday.GetDesc();
                 var filePath = Preferences.advPath2;
                 if (File.Exists(filePath))
                 {
@@ -303,10 +306,7 @@ namespace PelsaVo
                     };
                     imgPicker.FinishedPickingMedia += (sender, e) =>
                     {
-                        var fp = foldPath + "rp" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".jpg";
-                        Directory.CreateDirectory(foldPath);
-                        ViewControllerUtil.SaveImage(e.Info[UIImagePickerController.OriginalImage] as UIImage, fp);
-                        SetFileItem(fp);
+                        SaveImageItem(e.Info[UIImagePickerController.OriginalImage] as UIImage);
                         this.DismissModalViewController(true);
                     };
 
