@@ -18,10 +18,10 @@ namespace PelsaVo
 
 		public void DoChangePassword(string userID, string oldPassword, string newPassword, Action<bool, string> act)
 		{
-			DispatchServer.Current.ChangePasswrodAsync(oldPassword, newPassword, act);
+			DispatchServer.Current.ChangePasswordAsync(oldPassword, newPassword, act);
 		}
 
-		public void DoVaildateUser(string userID, string userName, string idCard, string mobileNo, Action<bool, string> act)
+		public void DoValidateUser(string userID, string userName, string idCard, string mobileNo, Action<bool, string> act)
 		{
 			DispatchServer.Current.ValidateUserIDAsync(userID, userName, mobileNo, idCard, act);
 		}

@@ -114,11 +114,11 @@ namespace PelsaVo
 		/// The Async methods report through act. The bool and string pairs seen across these
 		/// signatures carry success and a message.
 		/// </summary>
-		public void LoginByMobileAsyn(string mobile, string deviceID, string bindUserID, string loginType, Action<MobileUserLoginInfo> act){ _service.LoginByMobileAsync(mobile, deviceID, bindUserID, loginType, act); }
+		public void LoginByMobileAsync(string mobile, string deviceID, string bindUserID, string loginType, Action<MobileUserLoginInfo> act){ _service.LoginByMobileAsync(mobile, deviceID, bindUserID, loginType, act); }
 		public void CheckSMSAsync(string mobile, string smsCode, Action<MobileUserLoginInfo> act){ _service.CheckSMSAsync(mobile, smsCode, act); }
 		public void UserLoginAsync(string userID, string password, Action<bool, string> act ){ _service.UserLoginAsync(userID, password, act); }
 		private void ForgetPassword(){}
-		public void ChangePasswrodAsync(string oldPassword, string newPassword, Action<bool, string > act){ _service.ChangePasswordAsync(oldPassword, newPassword, act); }
+		public void ChangePasswordAsync(string oldPassword, string newPassword, Action<bool, string > act){ _service.ChangePasswordAsync(oldPassword, newPassword, act); }
 		public void ValidateUserIDAsync(string userID, string userName, string mobileNo, string idCard, Action<bool, string> act){ _service.ValidateUserIDAsync(userID, userName, mobileNo, idCard, act); }
 		public void ResetPasswordAsync(string userID, string newPassword, Action<bool, string> act){ _service.ResetPasswordAsync(userID, newPassword, act); }
 		public void PostAdviceAsync(string advice, Action<bool, string> act){ _service.PostAdviceAsync(advice, act); }
@@ -141,14 +141,14 @@ namespace PelsaVo
 		public void SignUpDetalAsync(string itemFullDisplay, Position position, Action<bool, string> act){ _service.SignUpDetalAsync(itemFullDisplay, position, act); }
 		public void DAQItemAsync(string itemFullDisplay, DataDetail detail, FileItem[] files, Action<bool, string> act){ _service.DAQItemAsync(itemFullDisplay, detail, files, act); }
 		public void DAQItemWithCodeAsync(string itemFullDisplay, DataDetail detail, FileItem[] files, Action<bool, string, string[]> act){ _service.DAQItemWithCodeAsync(itemFullDisplay, detail, files, act); }
-		public void AddTestItemSync(Action<bool, string> act){ _service.AddTestItemAsync(act); }
+		public void AddTestItemAsync(Action<bool, string> act){ _service.AddTestItemAsync(act); }
 		public void CompleteItemAsync(string itemFullDisplay, Action<bool, string> act){ _service.CompleteItemAsync(itemFullDisplay, act); }
-		public void HasMachineWordSync(Action<bool, string> act){ _service.HasMachineWordAsync(act); }
-		public void SendMessageAsyn(string itemFullDisplay, Action<bool, string, string, string> act){ _service.SendMessageAsync(itemFullDisplay, act); }
+		public void HasMachineWordAsync(Action<bool, string> act){ _service.HasMachineWordAsync(act); }
+		public void SendMessageAsync(string itemFullDisplay, Action<bool, string, string, string> act){ _service.SendMessageAsync(itemFullDisplay, act); }
 		public void CompleteItemBySmsAsync(string itemFullDisplay, string satisCode, Action<bool, string> act){ _service.CompleteItemBySmsAsync(itemFullDisplay, satisCode, act); }
 		public void CancelItemDetailAsync(string detailID, Action<bool, string> act){ _service.CancelItemDetailAsync(detailID, act); }
 		public void ReturnItemDetailAsync(string detailID, Action<bool, string> act){ _service.ReturnItemDetailAsync(detailID, act); }
-		public void UPdateMachinePasswordAsyn(string itemFullDisplay, string detailID, string password, Action<bool, string> act){ _service.UpdateMachinePasswordAsync(itemFullDisplay, detailID, password, act); }
+		public void UpdateMachinePasswordAsync(string itemFullDisplay, string detailID, string password, Action<bool, string> act){ _service.UpdateMachinePasswordAsync(itemFullDisplay, detailID, password, act); }
 		public void GetRepairTrouble(bool isxjd,Action<bool, string, CascadeItems> act){ _service.GetRepairTroubleAsync(isxjd, act); }
 		public void GetRepairItem(bool isxjd,Action<bool, string, CascadeItems> act){ _service.GetRepairItemAsync(isxjd, act); }
 		public void Version(Action<bool, string, bool, bool, string> act){ _service.GetVersionAsync(act); }

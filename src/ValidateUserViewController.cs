@@ -51,7 +51,7 @@ namespace PelsaVo
                     PresentViewController(alert, true, null);
                     return;
                 }
-                App.Task.DoVaildateUser(textUserID.Text, textUserName.Text, textIdCard.Text, textMobileNo.Text, (success, message) =>
+                App.Task.DoValidateUser(textUserID.Text, textUserName.Text, textIdCard.Text, textMobileNo.Text, (success, message) =>
                 {
                     var alert = new UIAlertView("提示信息", message, null, "确定");
                     alert.Clicked += (asender, ae) =>

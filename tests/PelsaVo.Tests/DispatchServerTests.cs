@@ -32,7 +32,7 @@ namespace PelsaVo.Tests
 			Assert.False(Server.IsLogin);
 
 			MobileUserLoginInfo info = null;
-			var sms = Phone.Capture(() => Server.LoginByMobileAsyn("13800001111", "device", "", "sms", i => info = i));
+			var sms = Phone.Capture(() => Server.LoginByMobileAsync("13800001111", "device", "", "sms", i => info = i));
 			Assert.True(info.Success);
 			var code = Regex.Match(sms, @"SMS to 13800001111: (\d{6})").Groups[1].Value;
 			Server.CheckSMSAsync("13800001111", code == "000000" ? "111111" : "000000", i => info = i);
@@ -78,7 +78,7 @@ namespace PelsaVo.Tests
 			Assert.Equal("吴先生", item.Repair[0].Customer.Name);
 
 			string added = null;
-			Server.AddTestItemSync((success, m) => added = m);
+			Server.AddTestItemAsync((success, m) => added = m);
 			string[] pending = null;
 			Server.GetPendingItemsAsync((success, m, result) => pending = result);
 			Assert.Contains(added, pending);
@@ -94,12 +94,12 @@ namespace PelsaVo.Tests
 			SignIn("u004", "000000");
 			string[] codes = null;
 			Server.DAQItemWithCodeAsync("EXT004", new DataDetail { InnerUnitBarcode = "IN1" }, new FileItem[0], (success, m, result) => codes = result);
-			Assert.Equal("ok: 机器密码已更新", Call(act => Server.UPdateMachinePasswordAsyn("EXT004", codes[0], "1234", act)));
-			Assert.Equal("ok: True", Call(act => Server.HasMachineWordSync(act)));
+			Assert.Equal("ok: 机器密码已更新", Call(act => Server.UpdateMachinePasswordAsync("EXT004", codes[0], "1234", act)));
+			Assert.Equal("ok: True", Call(act => Server.HasMachineWordAsync(act)));
 			Assert.True(GlobalData.Current.HasmachinePassword);
 
 			string mobile = null, name = null;
-			var sms = Phone.Capture(() => Server.SendMessageAsyn("EXT004", (success, m, a, b) => { mobile = a; name = b; }));
+			var sms = Phone.Capture(() => Server.SendMessageAsync("EXT004", (success, m, a, b) => { mobile = a; name = b; }));
 			Assert.Equal("13900004444", mobile);
 			Assert.Equal("郑女士", name);
 			var code = Regex.Match(sms, @"SMS to 13900004444: (\d{6})").Groups[1].Value;

@@ -30,7 +30,7 @@ namespace PelsaVo.Tests
 		}
 
 		/// <summary>The ID card and mobile differ in their last six digits, so this fails if
-		/// DoVaildateUser hands them to the server in the wrong order.</summary>
+		/// DoValidateUser hands them to the server in the wrong order.</summary>
 		[Fact]
 		public void ValidatedUserResetsThePasswordAndIsSignedOut()
 		{
