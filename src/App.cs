@@ -44,8 +44,8 @@ namespace PelsaVo
 			var isAssistance = data.funcQuery == FuncQuery.GetRepairAssistance;
 			DispatchServer.Current.GetRepairItem(isAssistance, (success, message, items) =>
 			{
-				if (success && isAssistance) AppDelegate.ListRepairAssiance = items;
-				else if (success) AppDelegate.ListRepairItmes = items;
+				if (success && isAssistance) AppDelegate.ListRepairAssistance = items;
+				else if (success) AppDelegate.ListRepairItems = items;
 				act(success, message, items);
 			});
 		}

@@ -30,9 +30,9 @@ namespace PelsaVo
 		/// </summary>
 		public static BaseUser Login { get; set; }
 		public static DutyInfo DutyInfo { get; set; } = new DutyInfo();
-		public static CascadeItems ListRepairItmes { get; set; }
+		public static CascadeItems ListRepairItems { get; set; }
 		public static CascadeItems ListRepairTrouble { get; set; }
-		public static CascadeItems ListRepairAssiance { get; set; }
+		public static CascadeItems ListRepairAssistance { get; set; }
 		public static string LINE_DATA { get; set; }
 		public static string VOICE_OPER { get; set; }
 		public static string GROUP_DATA { get; set; }

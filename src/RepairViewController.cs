@@ -197,9 +197,9 @@ namespace PelsaVo
         {
             if (showRepair)
             {
-                AssignComboBoxEvent(textItem, viewItem, AppDelegate.ListRepairItmes);
-                AssignComboBoxEvent(textOldCode, viewOldCode, AppDelegate.ListRepairAssiance);
-                AssignComboBoxEvent(textNewCode, viewNewCode, AppDelegate.ListRepairAssiance);
+                AssignComboBoxEvent(textItem, viewItem, AppDelegate.ListRepairItems);
+                AssignComboBoxEvent(textOldCode, viewOldCode, AppDelegate.ListRepairAssistance);
+                AssignComboBoxEvent(textNewCode, viewNewCode, AppDelegate.ListRepairAssistance);
             }
             if (showTrouble)
             {
@@ -209,10 +209,10 @@ namespace PelsaVo
 
         void AssignRepairItems()
         {
-            AssignComboBoxEvent(textItem, viewItem, AppDelegate.ListRepairItmes);
+            AssignComboBoxEvent(textItem, viewItem, AppDelegate.ListRepairItems);
             AssignComboBoxEvent(textTrouble, viewTrouble, AppDelegate.ListRepairTrouble);
-            AssignComboBoxEvent(textOldCode, viewOldCode, AppDelegate.ListRepairAssiance);
-            AssignComboBoxEvent(textNewCode, viewNewCode, AppDelegate.ListRepairAssiance);
+            AssignComboBoxEvent(textOldCode, viewOldCode, AppDelegate.ListRepairAssistance);
+            AssignComboBoxEvent(textNewCode, viewNewCode, AppDelegate.ListRepairAssistance);
         }
         void AssignComboBoxEvent(UITextField textField, UIPickerView pickerView, CascadeItems _items)
         {
