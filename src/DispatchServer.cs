@@ -70,7 +70,7 @@ namespace PelsaVo
 			_service.CompleteItemCompleted += (s, e) => HandlerStringResult(e, (Action<bool, string>)e.UserState);
 			_service.HasMachineWordCompleted += (s, e) =>
 			{
-				if (e.Error == null) GlobalData.Current.HasmachinePassword = e.Result;
+				if (e.Error == null) GlobalData.Current.HasMachinePassword = e.Result;
 				((Action<bool, string>)e.UserState)(e.Error == null, e.Error != null ? e.Error.Message : e.Result.ToString());
 			};
 			_service.SendMessageCompleted += (s, e) => HandlerSplitStringResult(e, ',', (success, message, result) =>

@@ -36,17 +36,17 @@ namespace PelsaVo
 			}
 		}
 
-		public bool HasmachinePassword
+		public bool HasMachinePassword
 		{
 			get { return _hasMachinePassword; }
 			set { _hasMachinePassword = value; }
 		}
 
 		/// <summary>
-		/// This is kept apart from HasmachinePassword, so the two flags can differ and each must be
+		/// This is kept apart from HasMachinePassword, so the two flags can differ and each must be
 		/// set on its own.
 		/// </summary>
-		public bool HasmachinePasswordByJump
+		public bool HasMachinePasswordByJump
 		{
 			get { return _hasMachinePasswordByJump; }
 			set { _hasMachinePasswordByJump = value; }

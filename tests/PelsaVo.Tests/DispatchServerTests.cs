@@ -96,7 +96,7 @@ namespace PelsaVo.Tests
 			Server.DAQItemWithCodeAsync("EXT004", new DataDetail { InnerUnitBarcode = "IN1" }, new FileItem[0], (success, m, result) => codes = result);
 			Assert.Equal("ok: 机器密码已更新", Call(act => Server.UpdateMachinePasswordAsync("EXT004", codes[0], "1234", act)));
 			Assert.Equal("ok: True", Call(act => Server.HasMachineWordAsync(act)));
-			Assert.True(GlobalData.Current.HasmachinePassword);
+			Assert.True(GlobalData.Current.HasMachinePassword);
 
 			string mobile = null, name = null;
 			var sms = Phone.Capture(() => Server.SendMessageAsync("EXT004", (success, m, a, b) => { mobile = a; name = b; }));
