@@ -35,7 +35,7 @@ namespace PelsaVo
         public override void ViewDidLayoutSubviews()
         {
             base.ViewDidLayoutSubviews();
-            LoadDataByInstallStatus(Preferences.IscurrentIndex2);
+            LoadDataByInstallStatus(Preferences.CurrentInstallStatus);
         }
 
         public override void ViewDidLoad()
@@ -81,7 +81,7 @@ namespace PelsaVo
 
         public void SetInstallStatus(InstallStatus installStatus)
         {
-            Preferences.IscurrentIndex2 = installStatus;
+            Preferences.CurrentInstallStatus = installStatus;
         }
 
         public void LoadDataByInstallStatus(InstallStatus installStatus)
@@ -121,12 +121,12 @@ namespace PelsaVo
 
                             for (int loop3 = 0; loop3 < myActivity.Length; loop3++)
                             {
-                                if (Preferences.IscurrentIndex2 == myActivity[loop3].InstallStatus)
+                                if (Preferences.CurrentInstallStatus == myActivity[loop3].InstallStatus)
                                 {
                                     myActivity[loop3].InstallStatus = InstallStatus.CLOSE;
                                     myItem[loop2].CheckinTime = null;
 
-                                    if (Preferences.IscurrentIndex2 == InstallStatus.DEEM)
+                                    if (Preferences.CurrentInstallStatus == InstallStatus.DEEM)
                                     {
                                         closeMessage = "该工单已关闭 ";
                                         AppDelegate.DutyInfo.BaseNum = AppDelegate.DutyInfo.BaseNum - 1;

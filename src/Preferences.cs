@@ -40,6 +40,6 @@ namespace PelsaVo
 		public static bool IsCurrentIndex { get { return bool.Parse(Get("IsCurrentIndex", "False")); } set { Set("IsCurrentIndex", value); } }
 		public static bool EnableSave { get { return bool.Parse(Get("EnableSave", "False")); } set { Set("EnableSave", value); } }
 		public static bool SaveDetail { get { return bool.Parse(Get("SaveDetail", "False")); } set { Set("SaveDetail", value); } }
-		public static InstallStatus IscurrentIndex2 { get { return (InstallStatus)Enum.Parse(typeof(InstallStatus), Get("IscurrentIndex2", "DEEM")); } set { Set("IscurrentIndex2", value); } }
+		public static InstallStatus CurrentInstallStatus { get { return (InstallStatus)Enum.Parse(typeof(InstallStatus), Get("IscurrentIndex2", "DEEM")); } set { Set("IscurrentIndex2", value); } }
 	}
 }
