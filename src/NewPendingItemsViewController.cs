@@ -98,39 +98,39 @@ namespace PelsaVo
 
         public void CloseItem(String itemDisplay)
         {
-            String[] resultName = itemDisplay.Split(new string[] { "<shipTo>" }, StringSplitOptions.RemoveEmptyEntries);
-            String itemCode = resultName[0];
-            String doorman = resultName[1];
+            String[] parts = itemDisplay.Split(new string[] { "<shipTo>" }, StringSplitOptions.RemoveEmptyEntries);
+            String itemCode = parts[0];
+            String customerName = parts[1];
 
             Boolean isClosed = false;
             String closeMessage = "";
-            for (int loop = 0; loop < MyItems.Length; loop++)
+            for (int i = 0; i < MyItems.Length; i++)
             {
-                if (itemCode == MyItems[loop].ExternalCode)
+                if (itemCode == MyItems[i].ExternalCode)
                 {
 
-                    Repair[] myItem = MyItems[loop].Repair;
+                    Repair[] repairs = MyItems[i].Repair;
 
-                    for (int loop2 = 0; loop2 < myItem.Length; loop2++)
+                    for (int j = 0; j < repairs.Length; j++)
                     {
 
-                        if (doorman == myItem[loop2].Customer.Name)
+                        if (customerName == repairs[j].Customer.Name)
                         {
 
-                            Activity[] myActivity = myItem[loop2].Activity;
+                            Activity[] activities = repairs[j].Activity;
 
-                            for (int loop3 = 0; loop3 < myActivity.Length; loop3++)
+                            for (int k = 0; k < activities.Length; k++)
                             {
-                                if (Preferences.CurrentInstallStatus == myActivity[loop3].InstallStatus)
+                                if (Preferences.CurrentInstallStatus == activities[k].InstallStatus)
                                 {
-                                    myActivity[loop3].InstallStatus = InstallStatus.CLOSE;
-                                    myItem[loop2].CheckinTime = null;
+                                    activities[k].InstallStatus = InstallStatus.CLOSE;
+                                    repairs[j].CheckinTime = null;
 
                                     if (Preferences.CurrentInstallStatus == InstallStatus.DEEM)
                                     {
                                         closeMessage = "该工单已关闭 ";
                                         AppDelegate.DutyInfo.BaseNum = AppDelegate.DutyInfo.BaseNum - 1;
-                                        myItem[loop2].DataDetail.IsBase = false;
+                                        repairs[j].DataDetail.IsBase = false;
                                     }
                                     else
                                     {
@@ -139,7 +139,7 @@ namespace PelsaVo
                                     }
 
                                     var dbAdapter = new DbAdapter();
-                                    dbAdapter.Update_Repair(myItem[loop2], MyItems[loop].NewtonID, MyItems[loop].Code);
+                                    dbAdapter.Update_Repair(repairs[j], MyItems[i].NewtonID, MyItems[i].Code);
 
                                     isClosed = true;
                                     break;
@@ -156,14 +156,11 @@ namespace PelsaVo
                                 break;
                             }
 
-                            String dataClose = "data_" + myItem[loop2].Customer.CustomerID;
-                            String auditClose = "perform_" + myItem[loop2].Customer.CustomerID;
-                            String perDiaClose = "dialog_" + myItem[loop2].Customer.CustomerID;
                             var fileAdapter = new FileAdapter();
-                            fileAdapter.Delete_File(myItem[loop2].Customer.CustomerID);
-                            fileAdapter.DeleteTempFile(dataClose);
-                            fileAdapter.DeleteTempFile(auditClose);
-                            fileAdapter.DeleteTempFile(perDiaClose);
+                            fileAdapter.Delete_File(repairs[j].Customer.CustomerID);
+                            fileAdapter.DeleteTempFile("data_" + repairs[j].Customer.CustomerID);
+                            fileAdapter.DeleteTempFile("perform_" + repairs[j].Customer.CustomerID);
+                            fileAdapter.DeleteTempFile("dialog_" + repairs[j].Customer.CustomerID);
                             Preferences.IsCurrentPage = false;
 
                             var alert = UIAlertController.Create(closeMessage, null, UIAlertControllerStyle.Alert);
