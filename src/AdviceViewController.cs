@@ -32,11 +32,9 @@ namespace PelsaVo
 
             text.Delegate = new TextViewDele();
 
-            String slTip = "测试功能";
-
             btTip.TouchUpInside += (sender, e) =>
             {
-                var alert = UIAlertController.Create("提示信息", slTip, UIAlertControllerStyle.Alert);
+                var alert = UIAlertController.Create("提示信息", "测试功能", UIAlertControllerStyle.Alert);
                 alert.AddAction(UIAlertAction.Create("确定", UIAlertActionStyle.Default, null));
                 PresentViewController(alert, true, null);
             };
@@ -50,11 +48,9 @@ namespace PelsaVo
                     return;
                 }
 
-                String contentText = text.Text;
-
                 AdvicePara data = new AdvicePara();
                 data.Code = Preferences.UserID;
-                data.Content = contentText;
+                data.Content = text.Text;
                 data.ImgPath = new string[] { Preferences.advPath1, Preferences.advPath2 };
 
                 App.Task.DoAddAdvice(data, OnAdviceAdded);
@@ -408,7 +404,6 @@ namespace PelsaVo
         private void OnAdviceAdded(bool success, String message)
         {
             var alert = new UIAlertView("提示信息", message, null, "确定");
-            UIButton btOk = new UIButton();
 
             if (success)
             {
@@ -421,14 +416,12 @@ namespace PelsaVo
                         Preferences.advPath1 = "";
                         Preferences.advPath2 = "";
                         this.DismissModalViewController(true);
-                        btOk.TouchUpInside += OnExitConfirmed;
-                        btOk.SendActionForControlEvents(UIControlEvent.TouchUpInside);
+                        OnExitConfirmed(asender, ae);
                     }
                     else
                     {
                         this.DismissModalViewController(true);
-                        btOk.TouchUpInside += OnStayConfirmed;
-                        btOk.SendActionForControlEvents(UIControlEvent.TouchUpInside);
+                        OnStayConfirmed(asender, ae);
                     }
                 };
             }
