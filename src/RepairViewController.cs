@@ -214,12 +214,12 @@ namespace PelsaVo
             AssignComboBoxEvent(textOldCode, viewOldCode, AppDelegate.ListRepairAssistance);
             AssignComboBoxEvent(textNewCode, viewNewCode, AppDelegate.ListRepairAssistance);
         }
-        void AssignComboBoxEvent(UITextField textField, UIPickerView pickerView, CascadeItems _items)
+        void AssignComboBoxEvent(UITextField textField, UIPickerView pickerView, CascadeItems items)
         {
             ComboBox thisCombBox = null;
             textField.TouchDown += (sender, e) =>
             {
-                thisCombBox = new ComboBox(textField, pickerView, _items);
+                thisCombBox = new ComboBox(textField, pickerView, items);
             };
             textField.TouchUpInside += (sender, e) =>
             {
