@@ -35,10 +35,10 @@ namespace PelsaVo
 		{
 			foreach (var subview in view.Subviews)
 			{
-				if (subview is UITextField)
-					((UITextField)subview).Delegate = new TextFieldDele ();
-				else if (subview is UITextView)
-					((UITextView)subview).Delegate = new TextViewDele ();
+				if (subview is UITextField textField)
+					textField.Delegate = new TextFieldDele ();
+				else if (subview is UITextView textView)
+					textView.Delegate = new TextViewDele ();
 				AssignTextDelegateInView (subview);
 			}
 		}
