@@ -263,6 +263,30 @@ namespace PelsaVo
             SetFileItem(fp);
         }
 
+        /// <summary>
+        /// Opens the album; the picked picture is saved like a camera photo.
+        /// </summary>
+        private void DoPickPhoto()
+        {
+            var imgPicker = new UIImagePickerController
+            {
+                SourceType = UIImagePickerControllerSourceType.SavedPhotosAlbum,
+                AllowsEditing = true
+            };
+            imgPicker.FinishedPickingMedia += (sender, e) =>
+            {
+                SaveImageItem(e.Info[UIImagePickerController.OriginalImage] as UIImage);
+                this.DismissModalViewController(true);
+            };
+
+            imgPicker.Canceled += (sender, e) =>
+            {
+                this.DismissModalViewController(true);
+            };
+
+            this.PresentModalViewController(imgPicker, true);
+        }
+
         private void PickerPhoto(UIButton bt)
         {
             if (Preferences.advPath2 == "")
@@ -270,23 +294,7 @@ namespace PelsaVo
                 var filePath = Preferences.advPath1;
                 if (filePath == "" || File.Exists(filePath))
                 {
-                    var imgPicker = new UIImagePickerController
-                    {
-                        SourceType = UIImagePickerControllerSourceType.SavedPhotosAlbum,
-                        AllowsEditing = true
-                    };
-                    imgPicker.FinishedPickingMedia += (sender, e) =>
-                    {
-                        SaveImageItem(e.Info[UIImagePickerController.OriginalImage] as UIImage);
-                        this.DismissModalViewController(true);
-                    };
-
-                    imgPicker.Canceled += (sender, e) =>
-                    {
-                        this.DismissModalViewController(true);
-                    };
-
-                    this.PresentModalViewController(imgPicker, true);
+                    DoPickPhoto();
                 }
 
             }
@@ -295,23 +303,7 @@ namespace PelsaVo
                 var filePath = Preferences.advPath2;
                 if (File.Exists(filePath))
                 {
-                    var imgPicker = new UIImagePickerController
-                    {
-                        SourceType = UIImagePickerControllerSourceType.SavedPhotosAlbum,
-                        AllowsEditing = true
-                    };
-                    imgPicker.FinishedPickingMedia += (sender, e) =>
-                    {
-                        SaveImageItem(e.Info[UIImagePickerController.OriginalImage] as UIImage);
-                        this.DismissModalViewController(true);
-                    };
-
-                    imgPicker.Canceled += (sender, e) =>
-                    {
-                        this.DismissModalViewController(true);
-                    };
-
-                    this.PresentModalViewController(imgPicker, true);
+                    DoPickPhoto();
                 }
             }
         }
